@@ -86,9 +86,9 @@ namespace Zentevik.Obtedex.TherapyDataContainers.Utilities
                     {
                         sb.Append("0x");
                         // X2 pads to at least two hex digits and only applies to integral types;
-                        // other types such as floats ignore the format and print their normal
-                        // text.
-                        sb.Append(string.Format("{0:X2}", range[i]));
+                        // floats, doubles and decimals, which reject it, and types that are not
+                        // formattable print their normal text.
+                        sb.Append(range[i] is float or double or decimal ? range[i].ToString() : string.Format("{0:X2}", range[i]));
                     }
                     else
                     {

@@ -45,9 +45,11 @@ namespace Zentevik.Obtedex.TherapyDataContainers.Tests
         }
 
         [Fact]
-        public void WritesHexWithTwoDigits()
+        public void WritesHexWithTwoDigitsAndOtherTypesAsText()
         {
             Assert.Equal(new[] { "0-1:0x0A,0xFF" }, Rows(new byte[] { 10, 255 }, true));
+            Assert.Equal(new[] { "0-1:0x1.5,0x22" }, Rows(new[] { 1.5f, 22f }, true));
+            Assert.Equal(new[] { "0-1:1.5,22" }, Rows(new[] { 1.5f, 22f }, false));
         }
 
         [Fact]
