@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.Xml;
 
@@ -87,12 +88,13 @@ namespace Zentevik.Obtedex.TherapyDataContainers.Utilities
                         sb.Append("0x");
                         // X2 pads to at least two hex digits and only applies to integral types;
                         // floats, doubles and decimals, which reject it, and types that are not
-                        // formattable print their normal text.
-                        sb.Append(range[i] is float or double or decimal ? range[i].ToString() : string.Format("{0:X2}", range[i]));
+                        // formattable print their normal text, with a point as decimal separator.
+                        sb.Append(range[i] is float or double or decimal ? string.Format(CultureInfo.InvariantCulture, "{0}", range[i]) : string.Format("{0:X2}", range[i]));
                     }
                     else
                     {
-                        sb.Append(range[i].ToString());
+                        // Invariant culture keeps a point as decimal separator, apart from the commas.
+                        sb.Append(string.Format(CultureInfo.InvariantCulture, "{0}", range[i]));
                     }
 
                     // Values are comma separated with no trailing comma after the last one.

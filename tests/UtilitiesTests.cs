@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using Xunit;
@@ -50,6 +51,17 @@ namespace Zentevik.Obtedex.TherapyDataContainers.Tests
             Assert.Equal(new[] { "0-1:0x0A,0xFF" }, Rows(new byte[] { 10, 255 }, true));
             Assert.Equal(new[] { "0-1:0x1.5,0x22" }, Rows(new[] { 1.5f, 22f }, true));
             Assert.Equal(new[] { "0-1:1.5,22" }, Rows(new[] { 1.5f, 22f }, false));
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(new[] { "0-1:1.5,22" }, Rows(new[] { 1.5, 22.0 }, false));
+                Assert.Equal(new[] { "0-0:0x2.5" }, Rows(new[] { 2.5m }, true));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
