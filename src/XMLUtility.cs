@@ -80,8 +80,7 @@ namespace Zentevik.Obtedex.TherapyDataContainers.Utilities
             if ((range != null) && (range.Count > 0))
             {
                 StringBuilder sb = new StringBuilder();
-                int i = 0;
-                for (i = 0; i < range.Count; i++)
+                for (int i = 0; i < range.Count; i++)
                 {
                     if (hexRadix)
                     {
@@ -104,8 +103,7 @@ namespace Zentevik.Obtedex.TherapyDataContainers.Utilities
                     }
                 }
 
-                string name = "RawData";
-                element = document.CreateElement(name);
+                element = document.CreateElement("RawData");
                 element.SetAttribute("StartIndex", startingIndex.ToString());
                 // EndIndex is inclusive, so a row starting at 50 with 50 values reports 50 to 99.
                 element.SetAttribute("EndIndex", ((startingIndex + length) - 1).ToString());
